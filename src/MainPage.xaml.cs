@@ -150,6 +150,19 @@ namespace SL_Chart_GridView_SynchronizedHovering
             }
             return null;
         }
+
+        private T FindChartItem<T>(object dataItem) where T : System.Windows.Controls.Control
+        {
+            foreach (T item in this.radChart1.ChildrenOfType<T>())
+            {
+                DataPoint dataPoint = item.DataContext as DataPoint;
+                if (dataPoint != null && dataPoint.DataItem == dataItem)
+                {
+                    return item;
+                }
+            }
+            return null;
+        }
     }
 
     public class Product
