@@ -111,7 +111,7 @@ namespace SL_Chart_GridView_SynchronizedHovering
             {
                 // If no chart item matches the data item, chartItem is null and every item of this
                 // type is hidden.
-                string stateName = (object)chartItem == (object)item ? MainPage.ChartItem_NormalState : MainPage.ChartItem_HiddenStateName;
+                string stateName = chartItem == item ? MainPage.ChartItem_NormalState : MainPage.ChartItem_HiddenStateName;
                 VisualStateManager.GoToState(item, stateName, false);
             }
         }
