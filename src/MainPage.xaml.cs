@@ -137,15 +137,11 @@ namespace SL_Chart_GridView_SynchronizedHovering
         {
             foreach (GridViewRow row in this.radGridViewProducts.ChildrenOfType<GridViewRow>())
             {
-                GridViewRow dataRow = row as GridViewRow;
-                if (dataRow != null)
+                // Reference equality on purpose: two products with equal name and price are
+                // still distinct rows.
+                if (row.Item != null && row.Item == dataItem)
                 {
-                    // Reference equality on purpose: two products with equal name and price are
-                    // still distinct rows.
-                    if (dataRow.Item != null && dataRow.Item == dataItem)
-                    {
-                        return row;
-                    }
+                    return row;
                 }
             }
             return null;
